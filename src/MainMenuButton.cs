@@ -1,0 +1,21 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Rewired;
+using UnityEngine.EventSystems;
+using Fabric;
+
+/// <summary>
+/// Hover and keyboard or gamepad selection both post the same "ButtonSelect" sound.
+/// </summary>
+public class MainMenuButton : MonoBehaviour, IPointerEnterHandler, ISelectHandler {
+
+    public void OnPointerEnter(PointerEventData data){
+        // Posts against the EventManager's object, not this button.
+        EventManager.Instance.PostEvent("ButtonSelect", EventAction.PlaySound, null, EventManager.Instance.gameObject);
+    }
+
+
+    public void OnSelect(BaseEventData data) {
+        EventManager.Instance.PostEvent("ButtonSelect", EventAction.PlaySound, null, EventManager.Instance.gameObject);
+    }
+}
