@@ -20,6 +20,6 @@ public class DefaultWeapon : BulletWeapon
 
         GameManager.Instance.IncreaseShotsFired();
 
-        EventManager.Instance.PostEvent("WeaponDefault", EventAction.PlaySound, null, EventManager.Instance.gameObject);
+        Fabric.EventManager.Instance.PostEvent("WeaponDefault", EventAction.PlaySound, null, Fabric.EventManager.Instance.gameObject);
     }
 }

@@ -25,6 +25,6 @@ public class LaserWeapon : BulletWeapon
 
         GameManager.Instance.IncreaseShotsFired();
 
-        EventManager.Instance.PostEvent("WeaponLaser", EventAction.PlaySound, null, EventManager.Instance.gameObject);
+        Fabric.EventManager.Instance.PostEvent("WeaponLaser", EventAction.PlaySound, null, Fabric.EventManager.Instance.gameObject);
     }
 }

@@ -11,11 +11,11 @@ public class MainMenuButton : MonoBehaviour, IPointerEnterHandler, ISelectHandle
 
     public void OnPointerEnter(PointerEventData data){
         // Posts against the EventManager's object, not this button.
-        EventManager.Instance.PostEvent("ButtonSelect", EventAction.PlaySound, null, EventManager.Instance.gameObject);
+        Fabric.EventManager.Instance.PostEvent("ButtonSelect", EventAction.PlaySound, null, Fabric.EventManager.Instance.gameObject);
     }
 
 
     public void OnSelect(BaseEventData data) {
-        EventManager.Instance.PostEvent("ButtonSelect", EventAction.PlaySound, null, EventManager.Instance.gameObject);
+        Fabric.EventManager.Instance.PostEvent("ButtonSelect", EventAction.PlaySound, null, Fabric.EventManager.Instance.gameObject);
     }
 }

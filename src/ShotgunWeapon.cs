@@ -55,6 +55,6 @@ public class ShotgunWeapon : BulletWeapon
         GameManager.Instance.IncreaseShotsFired();
 
         // Each pellet counted as a shot, four per volley, but the sound plays once.
-        EventManager.Instance.PostEvent("WeaponShotgun", EventAction.PlaySound, null, EventManager.Instance.gameObject);
+        Fabric.EventManager.Instance.PostEvent("WeaponShotgun", EventAction.PlaySound, null, Fabric.EventManager.Instance.gameObject);
     }
 }

@@ -41,7 +41,7 @@ public class SpreadWeapon : BulletWeapon {
 		GameManager.Instance.IncreaseShotsFired();
 
 		// One sound plays for the whole volley, not one per bullet.
-		EventManager.Instance.PostEvent("WeaponSpread", EventAction.PlaySound, null, EventManager.Instance.gameObject);
+		Fabric.EventManager.Instance.PostEvent("WeaponSpread", EventAction.PlaySound, null, Fabric.EventManager.Instance.gameObject);
 	}
 
 	

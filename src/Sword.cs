@@ -29,7 +29,7 @@ public class Sword : Weapon {
 		if (dr != null)
 		{
 			dr.OnReceivedDamage(this.Damage);
-			EventManager.Instance.PostEvent("SwordHit", EventAction.PlaySound, null, EventManager.Instance.gameObject);
+			Fabric.EventManager.Instance.PostEvent("SwordHit", EventAction.PlaySound, null, Fabric.EventManager.Instance.gameObject);
 		}
 
 	}
@@ -40,7 +40,7 @@ public class Sword : Weapon {
 		this.spriteRenderer.enabled = true;
 		this.boxCollider.enabled = true;
 		this.particles.enabled = true;
-		EventManager.Instance.PostEvent("WeaponSword", EventAction.PlaySound, null, EventManager.Instance.gameObject);
+		Fabric.EventManager.Instance.PostEvent("WeaponSword", EventAction.PlaySound, null, Fabric.EventManager.Instance.gameObject);
 	}
 
 	public override void StopShooting()
@@ -50,6 +50,6 @@ public class Sword : Weapon {
 		this.boxCollider.enabled = false;
 		this.particles.enabled = false;
 		// This stops the same cue that StartShooting began.
-		EventManager.Instance.PostEvent("WeaponSword", EventAction.StopSound, null, EventManager.Instance.gameObject);
+		Fabric.EventManager.Instance.PostEvent("WeaponSword", EventAction.StopSound, null, Fabric.EventManager.Instance.gameObject);
 	}
 }
