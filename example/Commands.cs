@@ -134,7 +134,7 @@ public static class Commands
 	static string Show(object value)
 	{
 		if (value is UnityEngine.Object o)
-			return o == null ? "null" : o.name;
+			return o == null ? "null" : o.ToString();
 		if (value is IEnumerable list && !(value is string))
 			return "[" + string.Join(", ", list.Cast<object>().Select(Show)) + "]";
 		return value?.ToString() ?? "null";

@@ -67,6 +67,7 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		public Color color { get; set; } = Color.white;
+		public override string ToString() { return color.ToString(); }
 	}
 
 	public class GUIText : Behaviour
