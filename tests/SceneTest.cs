@@ -14,6 +14,7 @@ public abstract class SceneTest
 	protected static void Start(string scene, bool gamepad = false, int allTimeScore = 0)
 	{
 		Application.Quit();
+		Time.timeScale = 1f;
 		PlayerPrefs.SetInt("AllTimeScore", allTimeScore);
 		Commands.Start(scene, gamepad);
 	}
