@@ -97,6 +97,10 @@ public class SelectionScene : Scene
 
 	public void OnLeftArrowPressed()
 	{
+		// Nothing scrolls on the final confirm step
+		if (selectedWidget == null)
+			return;
+
 		selectedWidget.ScrollLeft();
 
 		// Check if tank is unlocked
@@ -111,6 +115,10 @@ public class SelectionScene : Scene
 
 	public void OnRightArrowPressed()
 	{
+		// Nothing scrolls on the final confirm step
+		if (selectedWidget == null)
+			return;
+
 		selectedWidget.ScrollRight();
 
 		// Check if tank is unlocked

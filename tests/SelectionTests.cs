@@ -90,4 +90,18 @@ public class SelectionTests : SceneTest
 		Assert.Equal(new[] { "Menu" }, EnabledMaps);
 		Assert.Equal(2, CountPosted("BackButtonPress PlaySound"));
 	}
+
+	[Fact]
+	public void GamepadArrowsOnTheFinalConfirmStepChangeNothing()
+	{
+		Start("SelectionScene", gamepad: true);
+		Run("press SubmitSelection", "press SubmitSelection", "press SubmitSelection");
+		Assert.True(Active("SelectionScene/ReadyToDieImageOn"));
+
+		Run("press RightArrow", "press LeftArrow");
+
+		Assert.Equal(0, Widget("BandSelectionWidget").CurrentImageIndex);
+		Run("press SubmitSelection", "wait 2");
+		Assert.True(Exists("Player"));
+	}
 }
