@@ -9,6 +9,6 @@ public class Scene : BaseBehavior
     {
         // Reading Instance during Awake touches the input manager before any Start in the scene
         // uses it.
-        var testInput = InputManager.Instance;
+        _ = InputManager.Instance;
     }
 }
